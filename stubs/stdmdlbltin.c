@@ -20,7 +20,7 @@ void getLine(int descr, double *line)
 int mdlElmdscr_copyParallel(int *out, int in, const double *point, double distance, const double *normal)
 {
     const double *line = lines[in - 1];
-    double v[3], *copy = lines[count];
+    double v[3], copy[6];
     for (int i = 0, j = 1, k = 2; i < 3; i++, j = (j + 1) % 3, k = (k + 1) % 3)
         v[i] = normal[j] * (line[k + 3] - line[k]) - normal[k] * (line[j + 3] - line[j]);
     double length = sqrt(v[0] * v[0] + v[1] * v[1] + v[2] * v[2]);
@@ -28,6 +28,6 @@ int mdlElmdscr_copyParallel(int *out, int in, const double *point, double distan
         return 1;
     for (int i = 0; i < 6; i++)
         copy[i] = line[i] + distance * v[i % 3] / length;
-    *out = ++count;
+    *out = addLine(copy);
     return 0;
 }
